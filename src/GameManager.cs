@@ -527,6 +527,8 @@ public class GameManager : MonoBehaviour
 		SaveSystem.Instance.SetNumberOfHideButtons(0);
 		// Check that if user finished this chapter or not
 		CheckNextLevel();
+		FindObjectOfType<LevelNumber>().UpdateText();
+		FindObjectOfType<LevelNumber>().IncrementText();
 		
 		Invoke("LoadNextLevel",5f);
         gameOver = true;

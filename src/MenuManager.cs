@@ -230,9 +230,9 @@ public class MenuManager : MonoBehaviour
 
         int index = SaveSystem.Instance.GetCurrentIndex();
 
-        // An index past the last level goes back to 0 and resets the progress. With 100 levels,
-        // entering "101" gives index 100, which resets.
-        if(DataParser.Instance.GetNumberOfCurrentLanguageLevels() <= index)
+        // An index past the last level goes back to 0 and resets the progress. The count includes
+        // line 0, the label, so with 100 levels entering "101" gives index 100, which resets.
+        if(DataParser.Instance.GetNumberOfCurrentLanguageLevels() - 1 <= index)
         {
             SaveSystem.Instance.SetCurrentLevelIndex(0);
             SaveSystem.Instance.ResetLanguageLevelRiched();

@@ -26,7 +26,7 @@ public class ScrollController : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-
+        Init();
     }
 
     public void Init()
