@@ -17,6 +17,13 @@ public class Sekemajani:MonoBehaviour
 
 	public void OpenOurSite(){
 		Application.OpenURL ("http://garvaliostudio.com/");
+
+		if (SaveSystem.GetInt ("FirstOpenOurSite", 0) == 0) {
+
+			SaveSystem.SetInt ("FirstOpenOurSite", 1);
+			IAPBazzar.instance.GiveItem ("currency_seke", prizeAmount,false);
+
+		}
 	}
 
 	public void OpenOurInstagram(){

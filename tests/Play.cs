@@ -29,7 +29,10 @@ public abstract class Play : IDisposable
 	protected static void Do (params string[] commands)
 	{
 		foreach (string command in commands)
-			Assert.Equal ("", Host.Run (command));
+		{
+			string output = Host.Run (command);
+			Assert.True (output == "", command + ": " + output);
+		}
 	}
 
 	protected static int Coins { get { return IAPBazzar.instance.GetItemBalance ("currency_seke"); } }
@@ -49,6 +52,8 @@ public abstract class Play : IDisposable
 	/// <summary>Opens the game at the typed level number through the menu's Play button.</summary>
 	protected static void PlayLevel (int number)
 	{
+		if (PlayerLoop.loadedScene == 2)
+			Do ("tap MenuClicked", "wait 1.2");
 		Do ("type LevelNumber " + number, "tap PlayButton", "wait 1.2");
 	}
 
