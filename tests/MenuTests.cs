@@ -22,7 +22,6 @@ public class MenuTests : Play
 		Do ("wait 0.4");
 		Assert.Equal (1, PlayerLoop.loadedScene);
 		Assert.NotNull (Menu);
-		Assert.Empty (PlayerLoop.errors);
 	}
 
 	[Fact]

@@ -24,7 +24,12 @@ public abstract class Play : IDisposable
 		Host.Start ();
 	}
 
-	public void Dispose () { Console.SetOut (console); }
+	/// <summary>A script's exception is logged and passed over, as Unity does; no test may leave one.</summary>
+	public void Dispose ()
+	{
+		Console.SetOut (console);
+		Assert.Empty (PlayerLoop.errors);
+	}
 
 	protected static void Do (params string[] commands)
 	{
