@@ -102,7 +102,8 @@ public class StoreTests : Play
 		Host.Start ();
 		Do ("wait 1");
 		Assert.False (Find ("VideoButton").GetComponent<Button> ().interactable);
-		Assert.Equal ("00:19", Find ("Timer").GetComponent<Text> ().text);
+		// The saved time keeps whole seconds only, and half a second has run since the button started.
+		Assert.Contains (Find ("Timer").GetComponent<Text> ().text, new[] { "00:18", "00:19" });
 	}
 
 	[Fact]
