@@ -53,6 +53,25 @@ public static class Scenes
 
 	static AudioClip Clip (string name) { return new AudioClip (name, 1f); }
 
+	/// <summary>A button prefab whose click goes to its script's handler, on each clone's own script.</summary>
+	static T Prefab<T> (string name, Func<T, Action> handler) where T : Component, new()
+	{
+		GameObject prefab = PlayerLoop.MakePrefab (new GameObject (name));
+		T script = prefab.AddComponent<T> ();
+		prefab.AddComponent<Button> ().onClick.AddListener (handler (script));
+		return script;
+	}
+
+	/// <summary>A panel with a vertical list and its back button; returns the list.</summary>
+	static GameObject List (string panelName, string listName, GameObject parent, Action back)
+	{
+		GameObject panel = Obj (panelName, parent);
+		GameObject list = Obj (listName, panel);
+		list.AddComponent<VerticalLayoutGroup> ();
+		Btn (back.Method.Name, panel, back);
+		return list;
+	}
+
 	static void Camera (GameObject bgRoot = null)
 	{
 		GameObject camera = Obj ("Main Camera", null, true, "MainCamera");
@@ -144,40 +163,26 @@ public static class Scenes
 		scroller.AddComponent<SwipeScript> ();
 		menu.ScrollerPanelHor = pages;
 
-		GameObject chapterPanel = Obj ("ChaptersPanel", menu.frame);
-		chapters.ScrollerPanelVer = Obj ("ChapterList", chapterPanel);
-		chapters.ScrollerPanelVer.AddComponent<VerticalLayoutGroup> ();
-		Btn ("BackToMainMenu", chapterPanel, menu.BackToMainMenu);
-		GameObject chapterButton = PlayerLoop.MakePrefab (new GameObject ("ChapterButton"));
-		ChapterButton chapter = chapterButton.AddComponent<ChapterButton> ();
-		chapterButton.AddComponent<Button> ().onClick.AddListener (chapter.PlayLevelsAnim);
-		Label ("Count", chapterButton);
-		chapter.numberChapterText = Obj ("Number", chapterButton);
+		chapters.ScrollerPanelVer = List ("ChaptersPanel", "ChapterList", menu.frame, menu.BackToMainMenu);
+		ChapterButton chapter = Prefab<ChapterButton> ("ChapterButton", c => c.PlayLevelsAnim);
+		Label ("Count", chapter.gameObject);
+		chapter.numberChapterText = Obj ("Number", chapter.gameObject);
 		chapter.numberChapterText.AddComponent<Image> ();
 		Label ("Text", chapter.numberChapterText);
-		chapters.buttonChapter = chapterButton;
+		chapters.buttonChapter = chapter.gameObject;
 
-		GameObject levelPanel = Obj ("LevelsPanel", menu.frame);
-		levels.ScrollerPanelVer = Obj ("LevelList", levelPanel);
-		levels.ScrollerPanelVer.AddComponent<VerticalLayoutGroup> ();
-		Btn ("BackToChapters", levelPanel, menu.BackToChapters);
-		GameObject levelButton = PlayerLoop.MakePrefab (new GameObject ("LevelButton"));
-		ButtonLevelController level = levelButton.AddComponent<ButtonLevelController> ();
-		levelButton.AddComponent<Button> ().onClick.AddListener (level.OnPointerDown);
-		Label ("Text", levelButton);
-		levels.buttonLevel = levelButton;
+		levels.ScrollerPanelVer = List ("LevelsPanel", "LevelList", menu.frame, menu.BackToChapters);
+		levels.buttonLevel = Prefab<ButtonLevelController> ("LevelButton", l => l.OnPointerDown).gameObject;
+		Label ("Text", levels.buttonLevel);
 
 		GameObject languagePanel = Obj ("LanguagePanel", menuObject);
 		CreateLanguageLevel languages = languagePanel.AddComponent<CreateLanguageLevel> ();
 		languages.panelHor = Obj ("LanguageList", languagePanel);
 		languages.panelPrefabVertical = PlayerLoop.MakePrefab (new GameObject ("Column"));
 		languages.panelPrefabVertical.AddComponent<VerticalLayoutGroup> ();
-		GameObject languageButton = PlayerLoop.MakePrefab (new GameObject ("LanguageButton"));
-		LanguageButton language = languageButton.AddComponent<LanguageButton> ();
-		languageButton.AddComponent<Button> ().onClick.AddListener (language.SetLanguage);
-		Anim (languageButton);
-		Label ("Text", languageButton);
-		languages.buttonLanguage = languageButton;
+		languages.buttonLanguage = Prefab<LanguageButton> ("LanguageButton", l => l.SetLanguage).gameObject;
+		Anim (languages.buttonLanguage);
+		Label ("Text", languages.buttonLanguage);
 
 		GameObject settings = Obj ("SettingsPanel", menuObject);
 		menu.animatorsetting = Anim (settings, "isHidden");
