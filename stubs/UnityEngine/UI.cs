@@ -44,7 +44,6 @@ namespace UnityEngine.UI
 	{
 		public string text = "";
 		public Color color = Color.white;
-		public Font font;
 	}
 
 	public class Image : Behaviour
@@ -72,7 +71,6 @@ namespace UnityEngine.UI
 
 	public class Toggle : Behaviour
 	{
-		public bool isOn;
 	}
 
 	public class InputField : Behaviour

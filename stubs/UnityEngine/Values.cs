@@ -18,7 +18,6 @@ namespace UnityEngine
 		public static Vector2 Lerp (Vector2 a, Vector2 b, float t) { return a + (b - a) * Mathf.Clamp (t, 0, 1); }
 		public static implicit operator Vector3 (Vector2 v) { return new Vector3 (v.x, v.y, 0); }
 		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
-		public override string ToString () { return "(" + x + ", " + y + ")"; }
 	}
 
 	public struct Vector3
@@ -41,7 +40,6 @@ namespace UnityEngine
 		public static Color black { get { return new Color (0, 0, 0); } }
 		public static Color white { get { return new Color (1, 1, 1); } }
 		public static Color gray { get { return new Color (0.5f, 0.5f, 0.5f); } }
-		public override string ToString () { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
 	}
 
 	public struct Color32
