@@ -55,18 +55,12 @@ namespace UnityEngine
 
 		public static T[] FindObjectsOfType<T> () where T : Object
 		{
-			return PlayerLoop.Live ().Where (g => g.activeInHierarchy).SelectMany (g => g.components.OfType<T> ()).ToArray ();
+			return PlayerLoop.ActiveComponents ().OfType<T> ().ToArray ();
 		}
 
 		public static Object FindObjectOfType (Type type)
 		{
-			foreach (GameObject go in PlayerLoop.Live ().Where (g => g.activeInHierarchy))
-			{
-				Component c = go.GetComponent (type);
-				if (c != null)
-					return c;
-			}
-			return null;
+			return PlayerLoop.ActiveComponents ().FirstOrDefault (type.IsInstanceOfType);
 		}
 
 		public override string ToString () { return name; }
