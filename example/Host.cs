@@ -114,7 +114,7 @@ public static class Host
 		return "";
 	}
 
-	/// <summary>The active objects with their texts, buttons that are off, animator bools and last trigger; the grid as rows; the coins.</summary>
+	/// <summary>The active objects with their texts, fill amounts below 1, buttons that are off, animator bools and last trigger; the grid as rows; the coins.</summary>
 	public static string Show ()
 	{
 		StringBuilder text = new StringBuilder ();
@@ -139,6 +139,8 @@ public static class Host
 			line.Append (" \"" + label.text + "\"");
 		if (go.GetComponent<InputField> () is InputField field)
 			line.Append (" [" + field.text + "]");
+		if (go.GetComponent<Image> () is Image image && image.fillAmount < 1)
+			line.Append (" fill " + image.fillAmount.ToString ("0.00", CultureInfo.InvariantCulture));
 		if (go.GetComponent<Button> () is Button button && !button.IsInteractable ())
 			line.Append (" (off)");
 		if (go.GetComponent<Animator> () is Animator animator)

@@ -365,9 +365,9 @@ public class GameManager : MonoBehaviour
 
 		if (FourClickTut.activeSelf == true)
 		{
-			CancelInvoke("HideTutSwipe");
+			CancelInvoke("CloseFourClickTut");
 			// Cancelling first keeps a single pending call, always 4 s after the latest release.
-			Invoke("HideTutSwipe",4);
+			Invoke("CloseFourClickTut",4);
 		}
 	}
 	
@@ -586,6 +586,7 @@ public class GameManager : MonoBehaviour
 		}
 		else
 		{	
+			SaveSystem.Instance.SetCurrentLevelIndex(currentCollectionIndex);
 			SaveSystem.Instance.SetLanguageLevelRiched(currentCollectionIndex);
 			validNextLevel = false;
 		}

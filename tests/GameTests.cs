@@ -121,6 +121,8 @@ public class GameTests : Play
 		Assert.False (Game.FourClickTut.activeSelf);
 		Do ("swipe " + cell);
 		Assert.True (Game.FourClickTut.activeSelf);
+		Do ("wait 4");
+		Assert.False (Game.FourClickTut.activeSelf);
 	}
 
 	[Fact]
@@ -146,6 +148,9 @@ public class GameTests : Play
 		PlayLevel (5);
 		Solve ();
 		Assert.Equal ("2/3", Object.FindObjectOfType<LevelNumber> ().levelNumberText.text);
+		PlayLevel (9);
+		Solve ();
+		Assert.Equal ("3/3", Object.FindObjectOfType<LevelNumber> ().levelNumberText.text);
 	}
 
 	[Fact]

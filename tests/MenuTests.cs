@@ -20,6 +20,9 @@ public class MenuTests : Play
 		Do ("wait 0.2");
 		Assert.Equal ("." + first, Find ("LoadingText").GetComponent<Text> ().text);
 		Do ("wait 0.4");
+		Assert.Equal (0, PlayerLoop.loadedScene);
+		Assert.True (Find ("Progress").GetComponent<Image> ().fillAmount > 0);
+		Do ("wait 0.4");
 		Assert.Equal (1, PlayerLoop.loadedScene);
 		Assert.NotNull (Menu);
 	}
@@ -190,6 +193,8 @@ public class MenuTests : Play
 		Assert.Equal (0, Coins);
 		Do ("wait 1");
 		Assert.Contains ("forceLanguageMenu", Menu.animator.triggers);
+		Do ("tap LanguageButton 1", "tap Giftbox", "wait 4", "tap MenuClicked", "wait 1.2", "tap VideoButton");
+		Assert.Equal (240, Coins);
 	}
 
 	[Fact]

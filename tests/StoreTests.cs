@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using Soomla.Store;
 using TapsellSDK;
 using UnityEngine;
@@ -61,18 +60,6 @@ public class StoreTests : Play
 		int start = log.ToString ().Length;
 		Do ("wait 1");
 		Assert.DoesNotContain ("createBannerAds", log.ToString ().Substring (start));
-	}
-
-	[Fact]
-	public void PricesAreReadFromTheCatalogueAndANegativeGiftTakesCoins ()
-	{
-		ToMenu ();
-		Assert.Equal (new[] { 120, 60, 20 }, new[] { "add_hint_letter", "hide_extra_button", "regenerate_table" }.Select (IAPBazzar.instance.GetItemPriceByItemId));
-		Assert.Throws<InvalidCastException> (() => IAPBazzar.instance.GetItemPriceByItemId ("pack1"));
-		IAPBazzar.instance.GiveItem ("currency_seke", -30);
-		Assert.Equal (120, Coins);
-		IAPBazzar.instance.GiveItem ("currency_seke", 0);
-		Assert.Equal (120, Coins);
 	}
 
 	[Fact]

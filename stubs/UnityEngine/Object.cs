@@ -27,9 +27,7 @@ namespace UnityEngine
 
 		public static T Instantiate<T> (T original) where T : Object
 		{
-			GameObject source = original as GameObject ?? ((Component)(object)original).gameObject;
-			GameObject clone = PlayerLoop.Clone (source);
-			return original is GameObject ? (T)(Object)clone : (T)(Object)clone.GetComponent (original.GetType ());
+			return (T)(Object)PlayerLoop.Clone ((GameObject)(Object)original);
 		}
 
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
@@ -104,8 +102,6 @@ namespace UnityEngine
 
 		public T GetComponent<T> () { return components.OfType<T> ().FirstOrDefault (); }
 
-		public Component GetComponent (Type type) { return components.FirstOrDefault (type.IsInstanceOfType); }
-
 		public T GetComponentInChildren<T> () { return GetComponentsInChildren<T> ().FirstOrDefault (); }
 
 		public T[] GetComponentsInChildren<T> ()
@@ -127,7 +123,7 @@ namespace UnityEngine
 		public GameObject gameObject;
 		internal bool awoken, started;
 
-		internal override bool IsGone { get { return destroyed || gameObject.destroyed; } }
+		internal override bool IsGone { get { return gameObject.destroyed; } }
 
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }

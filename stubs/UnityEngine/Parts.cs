@@ -63,8 +63,7 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public int plays;
-		public void Play () { plays++; }
+		public void Play () { }
 	}
 
 	public class Sprite : Object
