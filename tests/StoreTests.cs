@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Soomla.Store;
 using TapsellSDK;
 using UnityEngine;
