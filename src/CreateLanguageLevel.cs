@@ -27,7 +27,7 @@ public class CreateLanguageLevel : MonoBehaviour {
 		}
 		panelver = new GameObject[sotun];
 		buttons = new GameObject[sotun, satr];
-		panelHor.GetComponent<RectTransform> ().sizeDelta= new Vector2 (xResRef, yResRef * (language.Length/2));
+		panelHor.GetComponent<RectTransform> ().sizeDelta= new Vector2 (xResRef, yResRef * satr);
 		CreateButton ();
 	}
 	public void CreateButton() {

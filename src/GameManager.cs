@@ -305,7 +305,7 @@ public class GameManager : MonoBehaviour
 	
 	public void OnMouseEnter(string inString, ButtonController inButton)
 	{
-		if (inProsses)
+		if (inProsses || gameOver)
 				return;
 		// The first button of a swipe is taken with no lock or adjacency test. Each later one must
 		// be unlocked and within one row and one column of the last, so diagonals count.

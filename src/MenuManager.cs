@@ -170,6 +170,7 @@ public class MenuManager : MonoBehaviour
 
 	public void ChooseLanguage (string inLanguage)
 	{
+		forceLanguage = false;
         SaveSystem.Instance.SetCurrentLanguage(inLanguage);
 		CreateMenu ();
 
@@ -217,11 +218,12 @@ public class MenuManager : MonoBehaviour
     public void PlayButton()
     {
 
-        // The typed number counts from 1 but is stored from 0, so "7" becomes 6. Text that is not
-        // a number makes int.Parse throw.
-        if (levelNumber.text != string.Empty)
+        // The typed number counts from 1 but is stored from 0, so "7" becomes 6. An empty box, text
+        // that is not a number, or a number below 1 continues at the furthest level.
+        int typedNumber;
+        if (int.TryParse(levelNumber.text, out typedNumber) && typedNumber > 0)
         {
-            SaveSystem.Instance.SetCurrentLevelIndex(int.Parse(levelNumber.text) - 1);
+            SaveSystem.Instance.SetCurrentLevelIndex(typedNumber - 1);
         }
         else
         {

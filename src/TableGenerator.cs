@@ -226,7 +226,7 @@ public class TableGenerator
 		//neighbors propability sorting
         	for (int i = 0; i < 8; i++)
             {
-                for (int j = 1; j < 8; j++)
+                for (int j = i + 1; j < 8; j++)
                 {
 				if (Neighbors[i, 2] > Neighbors[j, 2])
 				{

@@ -33,7 +33,7 @@ public class TapSellInterface : MonoBehaviour {
 	void Awake () 
 	{
 		// The first instance survives scene loads; later copies destroy themselves.
-		if ( _instance == null )
+		if ( _instance == null || _instance == this )
 		{
 			//If I am the first instance, make me the Singleton
 			_instance = this;

@@ -42,6 +42,14 @@ public class MenuTests : Play
 	}
 
 	[Fact]
+	public void AnOddNumberOfLanguagesGetsARowForTheLastOne ()
+	{
+		DataParser.Instance.textFiles = DataParser.Instance.textFiles.Concat (DataParser.Instance.textFiles.Take (1)).ToArray ();
+		Do ("wait 1");
+		Assert.Equal (2 * 300, ((RectTransform)Find ("LanguageList").transform).sizeDelta.y);
+	}
+
+	[Fact]
 	public void AnotherLanguageKeepsItsOwnProgressAndTheCurrentOneIsOff ()
 	{
 		ToFirstLevel ();
@@ -83,6 +91,11 @@ public class MenuTests : Play
 		ToFirstLevel ();
 		Solve ();
 		Do ("wait 6", "tap MenuClicked", "wait 1.2", "tap PlayButton", "wait 1.2");
+		Assert.Equal ("water", Game.topText.text);
+		// Text that is no number, and a number below 1, continue at the furthest level too.
+		Do ("tap MenuClicked", "wait 1.2", "type LevelNumber abc", "tap PlayButton", "wait 1.2");
+		Assert.Equal ("water", Game.topText.text);
+		PlayLevel (0);
 		Assert.Equal ("water", Game.topText.text);
 		PlayLevel (9);
 		Assert.Equal ("notebook", Game.topText.text);

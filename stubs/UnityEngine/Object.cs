@@ -100,7 +100,13 @@ namespace UnityEngine
 			return c;
 		}
 
-		public T GetComponent<T> () { return components.OfType<T> ().FirstOrDefault (); }
+		/// <summary>As in the engine, a type that is neither a component nor an interface throws.</summary>
+		public T GetComponent<T> ()
+		{
+			if (!typeof (Component).IsAssignableFrom (typeof (T)) && !typeof (T).IsInterface)
+				throw new ArgumentException ("GetComponent takes a component or an interface type, not " + typeof (T).Name);
+			return components.OfType<T> ().FirstOrDefault ();
+		}
 
 		public T GetComponentInChildren<T> () { return GetComponentsInChildren<T> ().FirstOrDefault (); }
 
