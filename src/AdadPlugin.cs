@@ -31,7 +31,7 @@ public class AdadPlugin : MonoBehaviour
 	{
 		// The first instance survives scene loads. Any later copy destroys itself, so one bridge
 		// object remains.
-		if (_instance == null)
+		if (_instance == null || _instance == this)
 		{
 			_instance = this;
 

@@ -21,7 +21,7 @@ public class IAPBazzar : MonoBehaviour
 
 	void Awake ()
 	{
-		if (_instance == null) {
+		if (_instance == null || _instance == this) {
 			_instance = this;
 			DontDestroyOnLoad (this.gameObject);
 		} else if (this != _instance) {
