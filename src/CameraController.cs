@@ -5,7 +5,7 @@ public class CameraController : MonoBehaviour {
 	public GameObject BgRoot;
 	void Start () {
 		//1080x1920
-		float screenRatio = (float)Screen.width / (float)Screen.height;
+		float screenRatio = (float)Screen.width / Screen.height;
 		// 0.5625 is 1080/1920. Wider screens scale the size, e.g. 1200x1920 gives 1.0/1.111 ≈ 0.9.
 		if (screenRatio >= 0.5625f) {
 			float widthRatio = Screen.width / 1080f;

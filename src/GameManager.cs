@@ -233,11 +233,11 @@ public class GameManager : MonoBehaviour
         #region Create Buttons
         for (int i = 0; i < sotun; i++)
         {
-            panelver[i] = Instantiate(panelPrefabVertical) as GameObject;
+            panelver[i] = Instantiate(panelPrefabVertical);
             panelver[i].transform.SetParent(panelHor.transform, false);
             for (int j = 0; j < satr; j++)
             {
-                buttons[i, j] = Instantiate(buttonPrefab) as GameObject;
+                buttons[i, j] = Instantiate(buttonPrefab);
                 buttons[i, j].GetComponent<ButtonController>().iIndex = i;
                 buttons[i, j].GetComponent<ButtonController>().jIndex = j;
                 buttons[i, j].transform.SetParent(panelver[i].transform, false);

@@ -74,7 +74,7 @@ public class MenuManager : MonoBehaviour
 
 
 
-        createChapterLanguage = FindObjectOfType<CreateChapterLevel>() as CreateChapterLevel;
+        createChapterLanguage = FindObjectOfType<CreateChapterLevel>();
 
         // Keeps the screen awake while the menu is open.
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
@@ -159,12 +159,12 @@ public class MenuManager : MonoBehaviour
 
 	int ParseCurrentLanguageText()
     {
-		return (DataParser.Instance).ParseCurrentLanguageText();
+		return DataParser.Instance.ParseCurrentLanguageText();
 	}
 
 	public void LoadLevel (int inINdex)
 	{
-		(SaveSystem.Instance).SetCurrentLevelIndex(inINdex);
+		SaveSystem.Instance.SetCurrentLevelIndex(inINdex);
 		AutoFade.LoadLevel(2, 0.5f, 0.5f, Color.black);
 	}
 
@@ -197,7 +197,7 @@ public class MenuManager : MonoBehaviour
 
 	public string GetCurrentLanguage ()
     {
-		return (SaveSystem.Instance as SaveSystem).GetCurrentLanguage ();
+		return SaveSystem.Instance.GetCurrentLanguage ();
 	}
 
     public void ChooseLanguagePanel(bool force = false)
