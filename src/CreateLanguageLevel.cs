@@ -58,7 +58,7 @@ public class CreateLanguageLevel : MonoBehaviour {
 		string fileData = DataParser.Instance.textFiles [k].text;
 		nameLanguage = fileData.Split ('\n');
 		// The label is line 0 of that language's file, reshaped for right-to-left display.
-		return  RTLService.RTL.GetText (nameLanguage [0], (RTL.NumberFormat) 2);
+		return  RTLService.RTL.GetText (nameLanguage [0], RTL.NumberFormat.Persian);
 	}
 
 
