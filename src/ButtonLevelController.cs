@@ -25,7 +25,6 @@ public class ButtonLevelController : MonoBehaviour{
 		// Levels above the highest reached are disabled and greyed. The reached level itself stays
 		// playable.
 		if (SaveSystem.Instance.GetLanguageLevelRiched () < inINdex) {
-			int richedLevel = SaveSystem.Instance.GetLanguageLevelRiched ();
 			GetComponent<Button> ().interactable = false;
 			GetComponentInChildren<Text>().color = Color.gray;
 		} else {

@@ -66,8 +66,6 @@ public class TableGenerator
 		CreateNeighbors(difficulty);
 
 
-		int BlankSize = size * size - stringLength - (int) m;
-
 		// Order matters: the word claims cells first, decoys take the remaining null cells, and
 		// "_" fills whatever is still null.
 		fillArray(arr, sinput, (int) m, shuffleIndex, difficulty);

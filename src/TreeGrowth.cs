@@ -40,7 +40,6 @@ public class TreeGrowth : MonoBehaviour {
     public void GrowingTrees() { 
 		if (SaveSystem.Instance.GetCurrentLanguage () == string.Empty)
 			return;
-		int MenuNumberOfLevels = MenuManager.instance.numberOfLevels;
 		int LevelRiched = SaveSystem.Instance.GetLanguageLevelRiched ();
 		print ("********current level" + LevelRiched);
 		TextAsset asset = Resources.Load (SaveSystem.Instance.GetCurrentLanguage() +"Chapter") as TextAsset;
