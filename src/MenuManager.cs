@@ -290,25 +290,25 @@ public class MenuManager : MonoBehaviour
 
 	void DeactiveLayouts()
 	{
-		foreach (GameObject panelver in panelver)
+		foreach (GameObject panel in panelver)
 		{
 			ScrollerPanelHor.GetComponent<LayoutGroup>().enabled = false;
-			panelver.GetComponent<LayoutGroup>().enabled = false;
-			foreach (LayoutGroup panelHor in panelver.GetComponentsInChildren<LayoutGroup>())
+			panel.GetComponent<LayoutGroup>().enabled = false;
+			foreach (LayoutGroup layout in panel.GetComponentsInChildren<LayoutGroup>())
 			{
-				panelHor.enabled = false;
+				layout.enabled = false;
 			}
 		}
 	}
 	void ActiveLayouts()
 	{
-		foreach (GameObject panelver in panelver)
+		foreach (GameObject panel in panelver)
 		{
 			ScrollerPanelHor.GetComponent<LayoutGroup>().enabled = true;
-			panelver.GetComponent<LayoutGroup>().enabled = true;
-			foreach (LayoutGroup panelHor in panelver.GetComponentsInChildren<LayoutGroup>())
+			panel.GetComponent<LayoutGroup>().enabled = true;
+			foreach (LayoutGroup layout in panel.GetComponentsInChildren<LayoutGroup>())
 			{
-				panelHor.enabled = true;
+				layout.enabled = true;
 			}
 		}
     }

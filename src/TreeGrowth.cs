@@ -22,10 +22,10 @@ public class TreeGrowth : MonoBehaviour {
 
         // Scales by (height/1920)/(width/1080). At 1080x1920 that is 1, and at 1080x2160 it is
         // 1.125.
-        float ratioY = Screen.width / 1080f;
-        float ratioX = Screen.height / 1920f;
+        float widthRatio = Screen.width / 1080f;
+        float heightRatio = Screen.height / 1920f;
 
-        transform.localScale = transform.localScale * (ratioX / ratioY);
+        transform.localScale = transform.localScale * (heightRatio / widthRatio);
 		// Refreshes the tree when a language is picked; Start also runs it once.
 		MenuManager.instance.myLanguageSelected += this.GrowingTrees;
 
