@@ -273,7 +273,7 @@ public class GameManager : MonoBehaviour
 		
 		return table;
 	}
-	void SetText( string[,] x)
+	void SetText( string[,] table)
 	{
 		topText.text = RTLService.RTL.GetText(inText,RTLService.RTL.NumberFormat.Arabic,false);
 		showTextCount.text = RTLService.RTL.GetText("حرفی" ,RTLService.RTL.NumberFormat.Arabic,false)+" "+RTLService.RTL.GetText(RemoveExtraChar(inTranslate).Length.ToString() ,RTLService.RTL.NumberFormat.Arabic,false);
@@ -283,7 +283,7 @@ public class GameManager : MonoBehaviour
 			for (int j = 0; j < satr; j++) 
 			{
 				// A "_" cell has no letter and is deactivated.
-				buttons [i, j].GetComponentInChildren<Text> ().text = x [i, j].ToUpper ();
+				buttons [i, j].GetComponentInChildren<Text> ().text = table [i, j].ToUpper ();
 				if (buttons [i, j].GetComponentInChildren<Text> ().text == "_")
 					buttons [i, j].GetComponent<ButtonController> ().DeActivateButton ();
                   
@@ -864,8 +864,8 @@ public class GameManager : MonoBehaviour
     }
 	public void SettingUpPanel()
 	{
-		bool x = animatorsettingUP.GetBool("isHidden");
-		animatorsettingUP.SetBool("isHidden", !x);
+		bool isHidden = animatorsettingUP.GetBool("isHidden");
+		animatorsettingUP.SetBool("isHidden", !isHidden);
 		
 		if(animatorsettingUP.GetBool("isHidden") == true)
 			animatorsettingUP.SetBool("Idle",true);

@@ -96,10 +96,10 @@ public class StoreManager : MonoBehaviour
                        
                
 				//2000 for max
-                 float inTime1 = Mathf.Lerp(0.5f, 2f, inAmount / 2000f);
+                 float countTime = Mathf.Lerp(0.5f, 2f, inAmount / 2000f);
 
                // Steps are based on the current frame time; e.g. 1 s at 60 fps gives 60 frames.
-               int numberOfSteps = (int)(inTime1 / Time.deltaTime);
+               int numberOfSteps = (int)(countTime / Time.deltaTime);
 
 
 
