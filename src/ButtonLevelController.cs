@@ -17,7 +17,6 @@ public class ButtonLevelController : MonoBehaviour{
 		index = inINdex;
 		print ("GetCurrentIndex               "+SaveSystem.Instance.GetCurrentIndex ());
 		print ("GetLanguageLevelRiched              "+SaveSystem.Instance.GetLanguageLevelRiched ());
-		string[] temp = DataParser.Instance.GetNameAndTranslation ();
 		// The label is the first tab-separated field of line index+1, because line 0 of the word
 		// file is skipped.
 		GetComponentInChildren<Text>().text = RTLService.RTL.GetText (DataParser.Instance.OriginWord (index + 1));

@@ -149,6 +149,9 @@ public class MenuTests : Play
 		Assert.Equal (1, PlayerLoop.loadedScene);
 		Assert.Equal (7, SaveSystem.Instance.GetLanguageChapterRiched ());
 		Assert.False (Object.FindObjectOfType<TreeGrowth> ().giftbox.activeSelf);
+		// The saved index is now one past the last level; a chapter still lists its levels.
+		Do ("tap ChooseChapter", "tap ChapterButton 1");
+		Assert.Equal (new[] { "apple", "water", "book" }, Buttons ("LevelButton").Select (b => b.GetComponentInChildren<Text> ().text));
 	}
 
 	[Fact]
