@@ -153,14 +153,7 @@ public class TableGenerator
 	{
 		string Extra = string.Empty;
 
-		int sum = 0;
 		int temp = 0;
-		char C = 'I';
-		foreach (char ch in org)
-		{
-			sum += ch;
-		}
-
 		for (int i = 0; i < n; i++)
 		{
 
@@ -170,8 +163,7 @@ public class TableGenerator
 			// Adding dic.Length * 100 keeps the sum non-negative before the modulo, so d stays in
 			// 0..dic.Length-1.
 			int d = ((org[x]) - (org[y]) + dic.Length * 100) % (dic.Length);
-			C = dic[d];
-			Extra += C;
+			Extra += dic[d];
 			temp = (temp + 1) % org.Length;
 
 		}
